@@ -101,13 +101,14 @@ public class GamePlayScript1 : MonoBehaviour {
 			}
 			if (finish) {
 				isLevelFinished = true;
-				// Level 115 is treated as the last level, so there is no next button.
+				StartCoroutine (SlideInPausePanel ());
+				// Level 115 is treated as the last level, so there is no next button. This comes
+				// after the panel has written its own result text, so it is not overwritten.
 				if (PlayerPrefs.GetInt ("Level") == 115) {
 					btnNextOrRestart.gameObject.SetActive (false);
 					ResultText.text = "All Level Completed";
 				}
 
-				StartCoroutine (SlideInPausePanel ());
 				Debug.Log ("====================Level Completed=====================");
 			}
 		}
