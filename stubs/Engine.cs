@@ -64,6 +64,8 @@ namespace UnityEngine
             if (component is Transform t)
             {
                 t.position = transform.position;
+                t.parent = transform.parent;
+                transform.parent = null;
                 components[0] = t;
             }
             else components.Add(component);
