@@ -13,22 +13,18 @@ namespace GoogleMobileAds.Api
         }
     }
 
-    public class AdFailedToLoadEventArgs : EventArgs
-    {
-        public string Message;
-    }
+    public class AdFailedToLoadEventArgs : EventArgs { }
 
     public class InterstitialAd
     {
         // The objects whose OnAdClosed handler each shown ad reached, in order.
         public static readonly List<object> shownFor = new List<object>();
-        public readonly string adUnitId;
         bool loaded;
 
         public event EventHandler<EventArgs> OnAdLoaded, OnAdOpening, OnAdClosed, OnAdLeavingApplication;
         public event EventHandler<AdFailedToLoadEventArgs> OnAdFailedToLoad;
 
-        public InterstitialAd(string adUnitId) => this.adUnitId = adUnitId;
+        public InterstitialAd(string adUnitId) { }
 
         public void LoadAd(AdRequest request)
         {
