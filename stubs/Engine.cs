@@ -12,8 +12,7 @@ namespace UnityEngine
     public class Object
     {
         internal bool destroyed;
-        string objectName;
-        public virtual string name { get => objectName; set => objectName = value; }
+        public virtual string name { get; set; }
 
         // A destroyed object compares equal to null and converts to false, as in the engine.
         public static bool operator ==(Object a, Object b)
