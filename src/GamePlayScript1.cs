@@ -177,10 +177,11 @@ public class GamePlayScript1 : MonoBehaviour {
 		BgPanel.GetComponent<Animator> ().Play ("FadeIn");
 		ExitAnim.Play ("SlideIn");
 		// The wait uses real seconds because timeScale is set to 0 only after the slide-in
-		// finishes; the dialog animates first and then freezes play.
+		// finishes; the dialog animates first and then freezes play, unless it was closed meanwhile.
 		yield return StartCoroutine (CoroutineUtil.WaitForRealSecond (1f));
 
-		Time.timeScale = 0;
+		if (!isTouchEnable)
+			Time.timeScale = 0;
 
 	}
 
@@ -215,10 +216,10 @@ public class GamePlayScript1 : MonoBehaviour {
 			ExtraBallText.gameObject.SetActive (false);
 		}
 		bool isInActiveTarget = true;
-		// Unlike Update, this loop does not skip destroyed targets, so every entry in TargetBox
-		// must still exist here.
+		// As in Update, destroyed targets are skipped and count as finished.
 		foreach (var item in TargetBox) {
-			
+			if (item == null)
+				continue;
 			BoxScript boxScript = item.GetComponent (typeof(BoxScript)) as BoxScript;
 			if (!boxScript.IsDeathBox()) {
 				isInActiveTarget = false;

@@ -419,6 +419,11 @@ public class JobTests : GameTest
         Assert.Equal(("SlideOut", 1f), (State("ExitAnim"), Time.timeScale));
         Host.Wait(1.1f);
         Assert.False(Active("BgPanel") || Play.isDialogOpen);
+        Play.OpenExitDialog();
+        Host.Wait(0.5f);
+        Play.CloseExitDialog();
+        Host.Wait(1.1f);
+        Assert.Equal(1f, Time.timeScale);
     }
 
     [Fact]
