@@ -22,6 +22,7 @@ public class BombController : MonoBehaviour {
     public Text tvRemainingAd, tvErrorText;
     public GameObject CountDownTimer;
     public bool isBobmGet; 
+    bool isBombBlinking;
     
     // Start is called before the first frame update
     void Start() {
@@ -94,7 +95,9 @@ public class BombController : MonoBehaviour {
             if (GameController.instance.GetIntValue(GameController.instance.CHECKRETURNLIFEDIALOGMANAGE) == 0)
             {
                 StartCoroutine(DisplayBombEnableMsgPanel());
-                StartCoroutine(FadeInOutBomb());
+                // One blink loop at a time; it goes on restarting itself.
+                if (!isBombBlinking)
+                    StartCoroutine(FadeInOutBomb());
 
             }
         }
@@ -170,6 +173,7 @@ public class BombController : MonoBehaviour {
 
     IEnumerator FadeInOutBomb()
     {
+        isBombBlinking = true;
         BombAnim.Play("BombFadeOut");
         yield return StartCoroutine(CoroutineUtil.WaitForRealSecond(1.0f));
         BombAnim.Play("BombFadeIn");
