@@ -107,6 +107,7 @@ public class RewardFullScreenAd : MonoBehaviour {
         }
         catch (Exception e)
         {
+            Debug.Log("Erro : " + e.Message);
         }
     }
 

@@ -106,6 +106,7 @@ public class RewardFullScreenAd1 : MonoBehaviour {
         }
         catch (Exception e)
         {
+            Debug.Log("Erro : " + e.Message);
         }
     }
 

@@ -106,6 +106,7 @@ public class RewardFullScreenAd2 : MonoBehaviour {
         }
         catch (Exception e)
         {
+            Debug.Log("Erro : " + e.Message);
         }
     }
 
