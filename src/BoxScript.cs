@@ -33,7 +33,7 @@ public class BoxScript : MonoBehaviour {
                 MusicController.instance.PlayBallImpactToTargetMusic();
                 if (FatherParticles)
                 {
-                    GameObject goFather = Instantiate(FatherParticles, transform.position, FatherParticles.transform.rotation) as GameObject;
+                    GameObject goFather = Instantiate(FatherParticles, transform.position, FatherParticles.transform.rotation);
                     // The particle copy is removed after its particle start lifetime.
                     Destroy(goFather, goFather.GetComponent<ParticleSystem>().startLifetime);
                 }
@@ -42,7 +42,7 @@ public class BoxScript : MonoBehaviour {
             {
                 if (FatherParticles)
                 {
-                    GameObject goFather = Instantiate(FatherParticles, transform.position, FatherParticles.transform.rotation) as GameObject;
+                    GameObject goFather = Instantiate(FatherParticles, transform.position, FatherParticles.transform.rotation);
                     Destroy(goFather, goFather.GetComponent<ParticleSystem>().startLifetime);
                 }
                 // Reaching the bottom wall kills the box, and hides it when isHide is set.
@@ -57,8 +57,8 @@ public class BoxScript : MonoBehaviour {
             else if (c.gameObject.tag == "Target")
             {
                 // A box resting on a dead box becomes dead too, so death passes up a stack.
-                BoxScript q = c.gameObject.GetComponent(typeof(BoxScript)) as BoxScript;
-                if (q.IsDeathBox())
+                BoxScript otherBox = c.gameObject.GetComponent(typeof(BoxScript)) as BoxScript;
+                if (otherBox.IsDeathBox())
                 {
                     isDeath = true;
                     this.gameObject.GetComponent<Animator>().Play("Idle");

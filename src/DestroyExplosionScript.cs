@@ -10,7 +10,7 @@ public class DestroyExplosionScript : MonoBehaviour {
         if (ExplosionParticles)
         {
             MusicController.instance.PlayBombSound();
-            GameObject goFather = Instantiate(ExplosionParticles, this.gameObject.transform.position, ExplosionParticles.transform.rotation) as GameObject;
+            GameObject goFather = Instantiate(ExplosionParticles, this.gameObject.transform.position, ExplosionParticles.transform.rotation);
             Destroy(goFather, goFather.GetComponent<ParticleSystem>().startLifetime);
         }
         StartCoroutine(DestroyExplosion());

@@ -63,7 +63,7 @@ public class ExtraItemController : MonoBehaviour {
         if (ParticleAnim)
         {
             GetComponent<AudioSource>().Play();
-            GameObject obj = (GameObject)Instantiate(ParticleAnim, new Vector3(0.66f, 4.04f, 0), ParticleAnim.transform.rotation);
+            GameObject obj = Instantiate(ParticleAnim, new Vector3(0.66f, 4.04f, 0), ParticleAnim.transform.rotation);
             // The effect is destroyed after its start lifetime, so it lasts one particle lifetime
             // and no more.
             Destroy(obj, obj.GetComponent<ParticleSystem>().startLifetime);
@@ -117,14 +117,14 @@ public class ExtraItemController : MonoBehaviour {
         BallOne.GetComponent<Animator>().Play("Idle");        
         if (GreenParticles)
         {
-            GameObject obj2 = (GameObject)Instantiate(GreenParticles, new Vector3(12, 3, 0), GreenParticles.transform.rotation);
-            Destroy(obj2, obj2.GetComponent<ParticleSystem>().startLifetime);
+            GameObject green = Instantiate(GreenParticles, new Vector3(12, 3, 0), GreenParticles.transform.rotation);
+            Destroy(green, green.GetComponent<ParticleSystem>().startLifetime);
         }
 
         if (YellowParticles)
         {
-            GameObject obj = (GameObject)Instantiate(YellowParticles, new Vector3(12, 2, 0), YellowParticles.transform.rotation);
-            Destroy(obj, obj.GetComponent<ParticleSystem>().startLifetime);
+            GameObject yellow = Instantiate(YellowParticles, new Vector3(12, 2, 0), YellowParticles.transform.rotation);
+            Destroy(yellow, yellow.GetComponent<ParticleSystem>().startLifetime);
         }        
         // Each cycle starts a new coroutine rather than looping in place, so the animation repeats
         // until this object is disabled or destroyed.

@@ -23,7 +23,7 @@ public class LifeScript : MonoBehaviour {
 		if (target.tag == "Bomb") {
 			MusicController.instance.PlayBonusSound ();
 			if (StarParticles) {
-				GameObject Particles = Instantiate(StarParticles, transform.position,StarParticles.transform.rotation) as GameObject;
+				GameObject Particles = Instantiate(StarParticles, transform.position,StarParticles.transform.rotation);
 				// The particle object is destroyed after its start lifetime.
 				Destroy (Particles,Particles.GetComponent<ParticleSystem>().startLifetime);
 			}
