@@ -503,18 +503,17 @@ public class GameMenuController : MonoBehaviour
             TextOfButtons[i].SetActive(true);
             for (int j = 0; j < 3; j++)
             {
-                Image[] array = alListRateArray[i];
                 Debug.Log("Index : " + PlayerPrefs.GetInt("" + (i + 1)));
                 // Stars for level i + 1 are stored under the key of its 1-based number. A saved
                 // value of 2 fills stars 0 and 1 and leaves star 2 empty. Values above 3 fill all
                 // three, and a missing key reads as 0.
                 if (j + 1 <= PlayerPrefs.GetInt("" + (i + 1)))
                 {
-                    array[j].sprite = Rate;
+                    alListRateArray[i][j].sprite = Rate;
                 }
                 else
                 {
-                    array[j].sprite = unRate;
+                    alListRateArray[i][j].sprite = unRate;
                 }
             }
         }
