@@ -82,8 +82,7 @@ public class BombController : MonoBehaviour {
             // cost nothing.
             if (!Bomb.activeInHierarchy)
             {
-                int val = PlayerPrefs.GetInt("Bomb") - 1;
-                PlayerPrefs.SetInt("Bomb", val);
+                PlayerPrefs.SetInt("Bomb", PlayerPrefs.GetInt("Bomb") - 1);
                 btnBomb.GetComponentInChildren<Text>().text = "" + PlayerPrefs.GetInt("Bomb");
                 BombChild.SetActive(true);
                 Bomb.SetActive(true);

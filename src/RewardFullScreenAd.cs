@@ -134,8 +134,7 @@ public class RewardFullScreenAd : MonoBehaviour {
     public void HandleInterstitialClosed(object sender, EventArgs args)
     {
         this.interstitial.LoadAd(createAdRequest());
-        int val = PlayerPrefs.GetInt("Ad") - 1;
-        PlayerPrefs.SetInt("Ad", val);
+        PlayerPrefs.SetInt("Ad", PlayerPrefs.GetInt("Ad") - 1);
         if (AdManagerTag == 0)
         {
             GameMenuController.instance.tvRemainingAd.text = "Remaining Ad to Show : " + PlayerPrefs.GetInt("Ad");

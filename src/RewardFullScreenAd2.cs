@@ -133,8 +133,7 @@ public class RewardFullScreenAd2 : MonoBehaviour {
     public void HandleInterstitialClosed(object sender, EventArgs args)
     {
         this.interstitial.LoadAd(createAdRequest());
-        int val = PlayerPrefs.GetInt("Ad") - 1;
-        PlayerPrefs.SetInt("Ad", val);
+        PlayerPrefs.SetInt("Ad", PlayerPrefs.GetInt("Ad") - 1);
         if (AdManagerTag == 0)
         {
             GameMenuController.instance.tvRemainingAd.text = "Remaining Ad to Show : " + PlayerPrefs.GetInt("Ad");
